@@ -541,12 +541,11 @@ namespace densi_tensao1
         }
         /// <summary>
         /// Clearing sel_multimetro makes entrada_dados_TextChanged ignore further text. Setting a
-        /// to 0 makes the next open send "ID\r" again. Clearing _multi_189 selects the 115200-baud
-        /// branch on the next open unless it is set again.
+        /// to 0 makes the next open send "ID\r" again. The meter model chosen in Configuração
+        /// Serial stays.
         /// </summary>
         public void reset()
         {
-            Global_Class._multi_189 = false;
             Global_Class.sel_multimetro = false;
             entrada_dados.Text = "";
             a = 0;
@@ -633,7 +632,7 @@ namespace densi_tensao1
                             // field. A line with no comma throws IndexOutOfRange here.
                             int tamanho = aux2[1].Length;
                             volt[a] = aux2[1].Substring(0, tamanho);
-                            lido_tensao.Text += volt[a].ToString() + "\n";
+                            lido_tensao.Text += volt[a].ToString() + "\r\n";
                             elemento[a] = a.ToString();
                             a++;
                         }
@@ -666,7 +665,7 @@ namespace densi_tensao1
                             // For this model the voltage is the field before the first comma of
                             // the first space-separated token.
                             volt[a] = aux2[0];
-                            lido_tensao.Text += volt[a].ToString() + "\n";
+                            lido_tensao.Text += volt[a].ToString() + "\r\n";
                             elemento[a] = a.ToString();
                             a++;
                         }

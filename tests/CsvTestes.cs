@@ -35,6 +35,7 @@ namespace densi_tensao1.Tests
                 for (int n = 1; n <= 60; n++)
                     Assert.Equal(n + ";" + Volts(n - 1), linhas[n + 1]);
                 Assert.Equal("", Achar<TextBox>(janela, "lido_tensao").Text);
+                Assert.True(Global_Class._multi_189);
             }
             File.Delete(arquivo);
         }

@@ -53,8 +53,8 @@ namespace densi_tensao1.Tests
             using (Form1 janela = Nova())
             {
                 Assert.Equal(new[] { "OK!" }, Ler(janela, modelo189));
-                string[] lidas = Achar<TextBox>(janela, "lido_tensao").Text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
-                Assert.Equal(Enumerable.Range(0, 60).Select(Volts), lidas);
+                // One value a line: a Windows text box breaks lines on "\r\n" only.
+                Assert.Equal(string.Concat(Enumerable.Range(0, 60).Select(n => Volts(n) + "\r\n")), Achar<TextBox>(janela, "lido_tensao").Text);
                 Assert.True(Achar<Button>(janela, "btn_gerarCSV").Enabled);
             }
         }
@@ -80,6 +80,7 @@ namespace densi_tensao1.Tests
                 ler.Enabled = false;
                 parar.Enabled = true;
                 Global_Class.sel_multimetro = true;
+                Global_Class._multi_189 = true;
                 janela.recebeserial("0\rQM,1.000 VDC\r0\r");
                 Assert.Empty(Caixas(parar.PerformClick));
                 Assert.True(ler.Enabled);
@@ -89,6 +90,8 @@ namespace densi_tensao1.Tests
                 Assert.Equal("", buffer.Text);
                 Assert.Equal("0", Achar<TextBox>(janela, "txt_elemento").Text);
                 Assert.False(Global_Class.sel_multimetro);
+                // The model chosen in Configuração Serial stays for the next read.
+                Assert.True(Global_Class._multi_189);
             }
         }
     }
