@@ -237,7 +237,7 @@ namespace densi_tensao1
             this.btn_parar.TabIndex = 2;
             this.btn_parar.Text = "Parar Recebimento";
             this.btn_parar.UseVisualStyleBackColor = true;
-            this.btn_parar.Click += new EventHandler(this.button2_Click);
+            this.btn_parar.Click += new EventHandler(this.btn_parar_Click);
             // 
             // groupBox3
             // 
@@ -286,7 +286,7 @@ namespace densi_tensao1
             this.btn_limpar.TabIndex = 10;
             this.btn_limpar.Text = "Limpar";
             this.btn_limpar.UseVisualStyleBackColor = true;
-            this.btn_limpar.Click += new EventHandler(this.button6_Click);
+            this.btn_limpar.Click += new EventHandler(this.btn_limpar_Click);
             // 
             // pictureBox4
             // 
@@ -530,7 +530,7 @@ namespace densi_tensao1
         /// Closes the port and stops both polling timers. Text already received stays in
         /// entrada_dados and is not parsed unless it has reached 181 lines.
         /// </summary>
-        private void button2_Click(object sender, EventArgs e)
+        private void btn_parar_Click(object sender, EventArgs e)
         {
             serialcom.Close();
             btn_multimetro.Enabled = true;
@@ -683,7 +683,7 @@ namespace densi_tensao1
         /// <summary>
         /// Clears the buffer and counters through reset and zeroes the displayed sample count.
         /// </summary>
-        private void button6_Click(object sender, EventArgs e)
+        private void btn_limpar_Click(object sender, EventArgs e)
         {
             reset();
             conta_elemento = 0;
