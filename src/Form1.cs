@@ -27,7 +27,7 @@ namespace densi_tensao1
         private TextBox entrada_dados;
         private Timer timer1;
         private MenuStrip menuStrip1;
-        private ToolStripMenuItem configuraçãoToolStripMenuItem;
+        private ToolStripMenuItem arquivoToolStripMenuItem;
         private ToolStripMenuItem configuraçãoSerialToolStripMenuItem;
         private ToolStripMenuItem sobreToolStripMenuItem;
         private ToolStripMenuItem sobreToolStripMenuItem1;
@@ -117,7 +117,7 @@ namespace densi_tensao1
             this.entrada_dados = new TextBox();
             this.timer1 = new Timer(this.components);
             this.menuStrip1 = new MenuStrip();
-            this.configuraçãoToolStripMenuItem = new ToolStripMenuItem();
+            this.arquivoToolStripMenuItem = new ToolStripMenuItem();
             this.configuraçãoSerialToolStripMenuItem = new ToolStripMenuItem();
             this.toolStripMenuItem1 = new ToolStripSeparator();
             this.salvarToolStripMenuItem = new ToolStripMenuItem();
@@ -327,7 +327,7 @@ namespace densi_tensao1
             // menuStrip1
             // 
             this.menuStrip1.Items.AddRange(new ToolStripItem[] {
-            this.configuraçãoToolStripMenuItem,
+            this.arquivoToolStripMenuItem,
             this.sobreToolStripMenuItem});
             this.menuStrip1.Location = new Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
@@ -335,9 +335,9 @@ namespace densi_tensao1
             this.menuStrip1.TabIndex = 3;
             this.menuStrip1.Text = "menuStrip1";
             // 
-            // configuraçãoToolStripMenuItem
+            // arquivoToolStripMenuItem
             // 
-            this.configuraçãoToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
+            this.arquivoToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
             this.configuraçãoSerialToolStripMenuItem,
             this.toolStripMenuItem1,
             this.salvarToolStripMenuItem,
@@ -346,9 +346,9 @@ namespace densi_tensao1
             this.toolStripMenuItem4,
             this.sairToolStripMenuItem,
             this.toolStripMenuItem3});
-            this.configuraçãoToolStripMenuItem.Name = "configuraçãoToolStripMenuItem";
-            this.configuraçãoToolStripMenuItem.Size = new Size(61, 20);
-            this.configuraçãoToolStripMenuItem.Text = "Arquivo";
+            this.arquivoToolStripMenuItem.Name = "arquivoToolStripMenuItem";
+            this.arquivoToolStripMenuItem.Size = new Size(61, 20);
+            this.arquivoToolStripMenuItem.Text = "Arquivo";
             // 
             // configuraçãoSerialToolStripMenuItem
             // 
