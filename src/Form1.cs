@@ -632,7 +632,7 @@ namespace densi_tensao1
                             // field. A line with no comma throws IndexOutOfRange here.
                             int tamanho = aux2[1].Length;
                             volt[a] = aux2[1].Substring(0, tamanho);
-                            lido_tensao.Text += volt[a].ToString() + "\r\n";
+                            lido_tensao.Text += volt[a] + "\r\n";
                             elemento[a] = a.ToString();
                             a++;
                         }
@@ -665,7 +665,7 @@ namespace densi_tensao1
                             // For this model the voltage is the field before the first comma of
                             // the first space-separated token.
                             volt[a] = aux2[0];
-                            lido_tensao.Text += volt[a].ToString() + "\r\n";
+                            lido_tensao.Text += volt[a] + "\r\n";
                             elemento[a] = a.ToString();
                             a++;
                         }
@@ -775,15 +775,15 @@ namespace densi_tensao1
                 
                     if (Global_Class._multi_189)
                     {
-                        serialcom.BaudRate = int.Parse("9600");
+                        serialcom.BaudRate = 9600;
                     }
                     if (!Global_Class._multi_189)
                     {
-                        serialcom.BaudRate = int.Parse("115200");
+                        serialcom.BaudRate = 115200;
                     }
-                    serialcom.Parity = (Parity)Enum.Parse(typeof(Parity), "None");
-                    serialcom.DataBits = int.Parse("8");
-                    serialcom.StopBits = (StopBits)Enum.Parse(typeof(StopBits), "One");
+                    serialcom.Parity = Parity.None;
+                    serialcom.DataBits = 8;
+                    serialcom.StopBits = StopBits.One;
 
                 serialcom.Open();
                 
