@@ -509,8 +509,7 @@ namespace densi_tensao1
         private void serialcom_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
             bfrecebe = serialcom.ReadExisting();
-            fdelegate rece = new fdelegate(recebeserial);
-            this.BeginInvoke(rece, new object[] { bfrecebe });
+            this.BeginInvoke(new fdelegate(recebeserial), new object[] { bfrecebe });
         }
 
         public delegate void fdelegate(string a);
@@ -628,10 +627,9 @@ namespace densi_tensao1
                             recorte = aux[a].Split(' ');
                             aux2 = recorte[0].Split(',');
                             // For this model the voltage is the field after the first comma of the
-                            // first space-separated token. Substring(0, Length) keeps the whole
-                            // field. A line with no comma throws IndexOutOfRange here.
-                            int tamanho = aux2[1].Length;
-                            volt[a] = aux2[1].Substring(0, tamanho);
+                            // first space-separated token. A line with no comma throws
+                            // IndexOutOfRange here.
+                            volt[a] = aux2[1];
                             lido_tensao.Text += volt[a] + "\r\n";
                             elemento[a] = a.ToString();
                             a++;
